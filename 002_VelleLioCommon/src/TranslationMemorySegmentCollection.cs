@@ -1,0 +1,10 @@
+using System.ComponentModel;
+
+namespace VelleLio.Common
+{
+    /// <summary>
+    /// Summary description for TranslationMemorySegmentCollection.
+    /// </summary>
+    [System.Serializable]
+    public class TranslationMemorySegmentCollection : BindingList<TranslationMemorySegment> { }
+}
