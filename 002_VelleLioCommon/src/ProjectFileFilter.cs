@@ -190,9 +190,9 @@ namespace VelleLio.Common
     // Load filter from serialized xml
     public void LoadFromXml(string xml)
     {
-      // Documents starting with "<processing/" are handed to RestoreLegacyFilter. Everything else
-      // is parsed as a filter element.
-      if (xml.StartsWith("<processing/")) // Legacy XML
+      // Documents starting with "<processing", the legacy form FileProcessingOptions writes, are
+      // handed to RestoreLegacyFilter. Everything else is parsed as a filter element.
+      if (xml.StartsWith("<processing")) // Legacy XML
       {
         RestoreLegacyFilter(xml);
       }
