@@ -229,15 +229,15 @@ namespace VelleLio.Common
             else
             {
                 List<string> stemmedTextParts = this.GetStemsFromText(text);
-                // The trailing space closes the last word, so a term stem is matched only at a
-                // word end: "hous " is not found in "housing ".
-                string stemmedText = string.Join(" ", stemmedTextParts.ToArray()) + " ";
+                // The spaces around the words bound every word, so a term stem is matched only as
+                // whole words: " hous " is not found in " housing ", nor " car " in " oscar ".
+                string stemmedText = " " + string.Join(" ", stemmedTextParts.ToArray()) + " ";
 
                 foreach (string term in terms)
                 {
                     string fullTerm = term;
                     List<string> stemmedTermParts = this.GetStemsFromText(fullTerm);
-                    string stemmedterM = string.Join(" ", stemmedTermParts.ToArray()) + " ";
+                    string stemmedterM = " " + string.Join(" ", stemmedTermParts.ToArray()) + " ";
                     if (stemmedText.IndexOf(stemmedterM) >= 0)
                         retList.Add(fullTerm);
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using StemmersNet;
 using System.Data;
 using System.ComponentModel;
 using System.Xml.Serialization;

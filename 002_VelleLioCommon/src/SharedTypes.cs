@@ -5,7 +5,6 @@ namespace VelleLio.Common
     using System.ComponentModel;
     using System.Data;
 
-    using StemmersNet;
 
     #region ProjectPackageCollection
     /// <summary>
