@@ -9,7 +9,7 @@ namespace VelleLio.Common
 	/// Starts empty; users are added by the caller.
 	/// </summary>
 	[Serializable()]
-	public class EditorUserCollection : BindingList<EditorUser>
+	public class EditorUserCollection : BindingList<User>
 	{
 		public EditorUserCollection()
 		{}

@@ -40,7 +40,7 @@ namespace VelleLio.Common
         /// update, and gives a count named passCount. The caller must read both out values even
         /// when the returned user is null.
         /// </summary>
-        EditorUser Authenticate(long userId, string login, string passwordHash, string appVersion, out bool needsUpdate, out int passCount);
+        User Authenticate(long userId, string login, string passwordHash, string appVersion, out bool needsUpdate, out int passCount);
         /// <summary>
         /// Unlike Authenticate, the result is an error code, and the user and the sessionId come
         /// back through out parameters. The out values are assigned even on a failed result, so
@@ -511,7 +511,7 @@ namespace VelleLio.Common
         long? getUserByEmail(long userId, string email, out string memberName, out long userType);
         long? getUserByEmailDetails(long userId, string email, out string memberName, out long userType, out string phone, out string country);
         User GetUserByEmail(long userId, string email);
-        EditorUser GetUserByEmail(long userId, string email, bool withPictures);
+        User GetUserByEmail(long userId, string email, bool withPictures);
 
         EditorUserDetails UserDetails(long userId, long requestedUser);
         bool UserPasswordChange(long userId, string login, string oldPass, string newPass);

@@ -10,13 +10,13 @@ namespace VelleLio.Common
         /// Issuer, receiver and invoices are set only by the full constructor or through the
         /// setters; the other constructors leave them null.
         /// </summary>
-        private SystemUser iIssuer;
-        public SystemUser Issuer {
+        private User iIssuer;
+        public User Issuer {
             get { return iIssuer; }
             set { iIssuer= value; }
         }
-        private SystemCompany iReciever;
-        public SystemCompany Reciever {
+        private Company iReciever;
+        public Company Reciever {
             get { return iReciever; }
             set { iReciever= value; }
         }
@@ -40,7 +40,7 @@ namespace VelleLio.Common
         /// The row fills the inherited fields; the invoices, issuer and receiver are stored as
         /// passed, with null kept as null.
         /// </summary>
-        public InvoiceSpecificationDetails(DataRow drInvoiceSpecification, InvoiceCollection invoices, SystemUser issuer, SystemCompany receiver)
+        public InvoiceSpecificationDetails(DataRow drInvoiceSpecification, InvoiceCollection invoices, User issuer, Company receiver)
             : base(drInvoiceSpecification)
         {
             this.Invoices = invoices;

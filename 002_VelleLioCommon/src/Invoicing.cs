@@ -33,8 +33,8 @@ namespace VelleLio.Common
     [Serializable]
     public class InvoiceDetails : Invoice
     {
-        private EditorUser _Issuer;
-        private EditorUser _Recipient;
+        private User _Issuer;
+        private User _Recipient;
         private long _SourceLanguage;
         private long _TargetLanguage;
 
@@ -49,13 +49,13 @@ namespace VelleLio.Common
         private decimal? _ProofreadingRate;
         private decimal? _ProofreadingTotal;
 
-        public EditorUser Issuer
+        public User Issuer
         {
             get { return this._Issuer; }
             set { this._Issuer = value; }
         }
 
-        public EditorUser Recipient
+        public User Recipient
         {
             get { return this._Recipient; }
             set { this._Recipient = value; }
@@ -147,7 +147,7 @@ namespace VelleLio.Common
         /// <summary>
         /// Languages come from the project, not from the row; project must not be null.
         /// </summary>
-        public InvoiceDetails(DataRow drInvoiceDetails, EditorUser issuer, EditorUser recipient, Project project)
+        public InvoiceDetails(DataRow drInvoiceDetails, User issuer, User recipient, Project project)
             : this()
         {
             this.LoadDataRow(drInvoiceDetails);

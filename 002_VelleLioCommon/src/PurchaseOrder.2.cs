@@ -29,18 +29,18 @@ namespace VelleLio.Common
     [Serializable]
     public class PurchaseOrderDetails : PurchaseOrder
     {
-        private EditorUser issuer;
-        private EditorUser  contractor;
+        private User issuer;
+        private User  contractor;
         private long sourceLanguage;
         private long targetLanguage;
 
-        public EditorUser Issuer
+        public User Issuer
         {
             get { return issuer; }
             set { issuer = value; }
         }
 
-        public EditorUser Contractor
+        public User Contractor
         {
             get { return contractor; }
             set { contractor = value; }

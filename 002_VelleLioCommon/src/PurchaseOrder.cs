@@ -48,8 +48,7 @@ namespace VelleLio.Common
             set
             {
                 this._id = value;
-                // The DataRow constructor calls LoadDataRow without creating the item list, so
-                // this setter must handle a null list.
+                // Every constructor creates the item list; a null list is still tolerated.
                 if (this._items != null)
                 {
                     // Keeps every item's OrderId equal to this order's id when the id changes
@@ -182,6 +181,7 @@ namespace VelleLio.Common
             this._items = new BindingList<PurchaseOrderItem>();
         }
         public PurchaseOrder(DataRow drPurchaseOrder, long projectId, string projectName)
+            : this()
         {
             this.LoadDataRow(drPurchaseOrder, projectId, projectName);
         }
@@ -209,8 +209,9 @@ namespace VelleLio.Common
             this.WorkState = WorkStates.Undefined;
             // Any nonzero value counts as cancelled.
             this.Cancelled = ((int)dr["CANCELED"] == 0) ? false : true;
-            // Only service code 1 maps to Website. Every other code becomes EditReview.
-            this.Task = ((long)dr["OSERVICE"] == 1L) ? ProjectWorkTasks.Website : ProjectWorkTasks.EditReview;
+            // Service code 1 is proofreading; every other code is translation, as in
+            // PurchaseOrderDetails.
+            this.Task = ((long)dr["OSERVICE"] == 1L) ? ProjectWorkTasks.Proofreading : ProjectWorkTasks.Translation;
             
             // State codes are 0 waiting, 1 confirmed, 2 rejected and anything else undefined. Only
             // state 1 reads OCONFIRMED, so that column must then hold a DateTime. All other states

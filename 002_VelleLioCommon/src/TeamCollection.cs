@@ -27,8 +27,7 @@ namespace VelleLio.Common
         /// <param name="dtTeams">Datatable filled with Team objects.</param>
         public void LoadDataTable(DataTable dtTeams)
         {
-            // No Clear here, so calling this again appends rows and repeated loads give duplicate
-            // teams.
+            Clear();
             foreach (DataRow dr in dtTeams.Rows)
                 this.Add(new Team(dr));
         }
