@@ -29,12 +29,7 @@ namespace VelleLio.Common
 
         #region Public methods
 
-        /// <summary>
-        /// This method hides the base method and does not override it. A call through a Project
-        /// reference, or from the Project(DataRow) constructor, runs only the base load and never
-        /// reads GPDEFAULT.
-        /// </summary>
-        public new void LoadDataRow(DataRow drProject)
+        public override void LoadDataRow(DataRow drProject)
         {
             base.LoadDataRow(drProject);
 

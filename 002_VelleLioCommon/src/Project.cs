@@ -142,7 +142,7 @@ namespace VelleLio.Common
         public string AdditionalInfo { get; set; }
 
         public Offer Offer { get; set; }
-        public PackageCollection AllocatedPackages { get; set; }
+        public ProjectPackageCollection AllocatedPackages { get; set; }
         public PurchaseOrderCollection PurchaseOrders { get; set; }
         public InvoiceCollection Invoices { get; set; }
         public ProjectInstructionCollection Instructions { get; set; }
@@ -175,7 +175,7 @@ namespace VelleLio.Common
         /// </summary>
         public Project()
         {
-            AllocatedPackages = new PackageCollection();
+            AllocatedPackages = new ProjectPackageCollection();
             PurchaseOrders = new PurchaseOrderCollection();
             Invoices = new InvoiceCollection();
             Instructions = new ProjectInstructionCollection();

@@ -872,9 +872,9 @@ namespace VelleLio.Common
         po.Words = 0;
         // Value throws if the member has no currency.
         po.CurrencyId = member.CurrencyId.Value;
-        // An order for the project manager's own work starts as already retrieved. All others
-        // start as requested.
-        po.WorkState = workerId == this.Manager ? WorkStates.Retrieved : WorkStates.Requested;
+        // An order for the project manager's own work starts as already confirmed. All others
+        // start waiting for the worker.
+        po.WorkState = workerId == this.Manager ? WorkStates.Confirmed : WorkStates.Waiting;
         po.Task = ProjectWorkTasks.Translation;
         po.Rate = member.TranslationRate;
         
@@ -972,7 +972,7 @@ namespace VelleLio.Common
         po.Amount = 0;
         po.Words = 0;
         po.CurrencyId = member.CurrencyId.Value;
-        po.WorkState = workerId == this.Manager ? WorkStates.Retrieved : WorkStates.Requested;
+        po.WorkState = workerId == this.Manager ? WorkStates.Confirmed : WorkStates.Waiting;
         po.Task = ProjectWorkTasks.Proofreading;
         po.Rate = member.ProofreadingRate;
 

@@ -1,0 +1,12 @@
+using System;
+
+namespace VelleLio.Common
+{
+    /// <summary>
+    /// A terminology repository.
+    /// </summary>
+    [Serializable]
+    public class TerminologyRepository
+    {
+    }
+}
