@@ -202,7 +202,7 @@ namespace VelleLio.Common
             }
             set
             {
-                SetField(ref this._modifiedUtc, value, () => this.Modified);
+                SetField(ref this._modifiedUtc, value, () => this.ModifiedUtc);
             }
         }
         /// <summary>

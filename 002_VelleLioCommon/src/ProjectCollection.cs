@@ -1,0 +1,10 @@
+using System;
+using System.ComponentModel;
+
+namespace VelleLio.Common
+{
+    [Serializable]
+    public class ProjectCollection : BindingList<Project>
+    {
+    }
+}
