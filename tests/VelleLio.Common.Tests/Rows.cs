@@ -23,7 +23,7 @@ namespace VelleLio.Common.Tests
         }
 
         /// <summary>
-        /// Adds a row to the table; columns not named keep the values of the pairs given.
+        /// Adds a row that copies the table's first row but for the columns named in the pairs.
         /// </summary>
         public static DataTable Add(DataTable table, params object[] pairs)
         {
