@@ -15,11 +15,6 @@ namespace VelleLio.Common.Tests
             return new ProjectSegmentAnalysis { FileId = file, SegmentId = file * 100 + number, Number = number, Words = words, MatchLevel = match, IsContextMatch = context, IsRepetition = repetition };
         }
 
-        static ProjectAnalysisRange Range(string label, int min, int max, int discount)
-        {
-            return new ProjectAnalysisRange { Range = label, MinValue = min, MaxValue = max, Discount = discount };
-        }
-
         static readonly DataTable Currencies = Table("CURRID", 1L, "CURRSHORT", "EUR");
 
         /// <summary>
@@ -32,12 +27,11 @@ namespace VelleLio.Common.Tests
             var project = new ProjectDetails { Id = 9, Manager = 1, Settings = new ProjectSettings(), Analysis = new ProjectAnalysis(), Team = new ProjectTeam(), WorkAllocation = new ProjectWorkAllocation() };
             project.Analysis.Files.Add(new ProjectFileAnalysis(new[] { Segment(1, 1, 100, 100), Segment(1, 2, 200, 85), Segment(1, 3, 50, 0, context: true), Segment(1, 4, 40, 0, repetition: true), Segment(1, 5, 300, 0) }) { FileId = 1 });
             project.Analysis.Files.Add(new ProjectFileAnalysis(new[] { Segment(2, 1, 500, 0), Segment(2, 2, 100, 100) }) { FileId = 2 });
-            project.Analysis.Ranges.Add(Range("No match", 0, 74, 0));
-            project.Analysis.Ranges.Add(Range("75% - 99%", 75, 99, 25));
+            project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "No match", MinValue = 0, MaxValue = 74, Discount = 0, IsNoMatchRange = true });
+            project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "75% - 99%", MinValue = 75, MaxValue = 99, Discount = 25 });
             project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "Context", MinValue = 101, MaxValue = 101, Discount = 75, IsContextRange = true });
             project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "Repetitions", MinValue = 102, MaxValue = 102, Discount = 75, IsRepetitionRange = true });
             project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "100%", MinValue = 100, MaxValue = 100, Discount = 50, Is100Range = true });
-            project.Analysis.Ranges[0].IsNoMatchRange = true;
             project.Team.Members.Add(new ProjectTeamMember { Id = 1, Name = "Ana", IsTranslator = true, TranslationProductivity = 1000, TranslationRate = 0.1, CurrencyId = 1, Proofreader = 3, AvailabilityStart = Monday, Availability = TimeSpan.FromDays(2) });
             project.Team.Members.Add(new ProjectTeamMember { Id = 2, Name = "Bo", IsTranslator = true, TranslationProductivity = 250, TranslationRate = 0.2, CurrencyId = 1, Proofreader = 3, AvailabilityStart = Monday, Availability = TimeSpan.FromDays(3) });
             project.Team.Members.Add(new ProjectTeamMember { Id = 3, Name = "Cy", IsProofreader = true, ProofreadingRate = 0.05, CurrencyId = 1, AvailabilityStart = Monday.AddDays(3), Availability = TimeSpan.FromDays(1) });
