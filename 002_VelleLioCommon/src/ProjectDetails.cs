@@ -511,6 +511,7 @@ namespace VelleLio.Common
 
       // Members
       MembersCostEstimation = CreateMemberCostEstimation(dtCurrencies);
+      FilesCostEstimation = CreateFileCostEstimation(dtCurrencies);
 
       // Create total cost estimation 
       CostEstimation = new BindingList<ProjectCostItem>();

@@ -18,13 +18,15 @@ namespace VelleLio.Common.Tests
         static readonly DataTable Currencies = Table("CURRID", 1L, "CURRSHORT", "EUR");
 
         /// <summary>
-        /// Two files with 100 %, fuzzy, context, repetition and no-match segments; translators Ana
-        /// (1 000 words a day, the manager) and Bo (250 words a day), both proofread by Cy; Di
-        /// translates nothing.
+        /// Two documents, manual.docx and guide.docx, with 100 %, fuzzy, context, repetition and
+        /// no-match segments; translators Ana (1 000 words a day, the manager) and Bo (250 words a
+        /// day), both proofread by Cy; Di translates nothing.
         /// </summary>
         internal static ProjectDetails Project()
         {
-            var project = new ProjectDetails { Id = 9, Manager = 1, Settings = new ProjectSettings(), Analysis = new ProjectAnalysis(), Team = new ProjectTeam(), WorkAllocation = new ProjectWorkAllocation() };
+            var project = new ProjectDetails { Id = 9, Manager = 1, Settings = new ProjectSettings(), Analysis = new ProjectAnalysis(), Team = new ProjectTeam(), WorkAllocation = new ProjectWorkAllocation(), Files = new ProjectStorage() };
+            project.Files.AddFile(new ProjectDocumentFile { Id = 1, Name = "manual.docx", Type = ProjectFileTypes.Document });
+            project.Files.AddFile(new ProjectDocumentFile { Id = 2, Name = "guide.docx", Type = ProjectFileTypes.Document });
             project.Analysis.Files.Add(new ProjectFileAnalysis(new[] { Segment(1, 1, 100, 100), Segment(1, 2, 200, 85), Segment(1, 3, 50, 0, context: true), Segment(1, 4, 40, 0, repetition: true), Segment(1, 5, 300, 0) }) { FileId = 1 });
             project.Analysis.Files.Add(new ProjectFileAnalysis(new[] { Segment(2, 1, 500, 0), Segment(2, 2, 100, 100) }) { FileId = 2 });
             project.Analysis.Ranges.Add(new ProjectAnalysisRange { Range = "No match", MinValue = 0, MaxValue = 74, Discount = 0, IsNoMatchRange = true });
@@ -36,8 +38,8 @@ namespace VelleLio.Common.Tests
             project.Team.Members.Add(new ProjectTeamMember { Id = 2, Name = "Bo", IsTranslator = true, TranslationProductivity = 250, TranslationRate = 0.2, CurrencyId = 1, Proofreader = 3, AvailabilityStart = Monday, Availability = TimeSpan.FromDays(3) });
             project.Team.Members.Add(new ProjectTeamMember { Id = 3, Name = "Cy", IsProofreader = true, ProofreadingRate = 0.05, CurrencyId = 1, AvailabilityStart = Monday.AddDays(3), Availability = TimeSpan.FromDays(1) });
             project.Team.Members.Add(new ProjectTeamMember { Id = 4, Name = "Di", IsTranslator = true, TranslationProductivity = 1000, TranslationRate = 0.1, CurrencyId = 1 });
-            project.WorkAllocation.Items.Add(new ProjectWorkItem { Task = ProjectWorkTasks.Translation, WorkerId = 2, WorkerName = "Bo", FileId = 2, StartSegment = 1, Segments = 2, StartDate = Monday });
-            project.WorkAllocation.Items.Add(new ProjectWorkItem { Task = ProjectWorkTasks.Translation, WorkerId = 1, WorkerName = "Ana", FileId = 1, StartSegment = 1, Segments = 5, StartDate = Monday });
+            project.WorkAllocation.Items.Add(new ProjectWorkItem { Task = ProjectWorkTasks.Translation, WorkerId = 2, WorkerName = "Bo", FileId = 2, StartSegment = 1, Segments = 2, StartDate = Monday, WordsForTranslation = 600 });
+            project.WorkAllocation.Items.Add(new ProjectWorkItem { Task = ProjectWorkTasks.Translation, WorkerId = 1, WorkerName = "Ana", FileId = 1, StartSegment = 1, Segments = 5, StartDate = Monday, WordsForTranslation = 690 });
             project.WorkAllocation.Items.Add(new ProjectWorkItem { Task = ProjectWorkTasks.Proofreading, WorkerId = 3, WorkerName = "Cy", StartDate = Monday.AddDays(3), EndDate = Monday.AddDays(4) });
             return project;
         }
@@ -121,6 +123,11 @@ namespace VelleLio.Common.Tests
 
             Assert.Equal(new[] { "Translation Ana 51 EUR", "Translation Bo 110 EUR", "Proofreading Cy 54.5 EUR" },
                 project.CostEstimation.Select(c => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3}", c.Task, c.WorkerName, Math.Round(c.Amount, 6), c.CurrencyShort)).ToArray());
+
+            // Per file, translation ranges split by match level alone; the proofreader is paid for
+            // every word that is not locked.
+            Assert.Equal(new[] { "manual.docx Translation Ana 690 59 EUR", "manual.docx Proofreading Cy 640 32 EUR", "guide.docx Translation Bo 600 110 EUR", "guide.docx Proofreading Cy 600 30 EUR" },
+                project.FilesCostEstimation.Select(c => string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5}", c.FileName, c.Task, c.WorkerName, c.Words, Math.Round(c.Amount, 6), c.Currency)).ToArray());
         }
 
         [Fact]
