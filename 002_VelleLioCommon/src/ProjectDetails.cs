@@ -1009,11 +1009,11 @@ namespace VelleLio.Common
 
         // Include context matches?
         if (!this.Settings.tasksDontReviewContextMatches)
-          item.Words += segments.Where(s => s.IsContextMatch).Sum(s => s.Words);
+          item.Words += segments.Where(s => s.IsContextMatch && !s.IsRepetition).Sum(s => s.Words);
 
         // Include 100 matches?
         if (!this.Settings.tasksDontReview100Matches)
-          item.Words += segments.Where(s => s.MatchLevel == 100).Sum(s => s.Words);
+          item.Words += segments.Where(s => s.MatchLevel == 100 && !s.IsRepetition && !s.IsContextMatch).Sum(s => s.Words);
 
         // Dividing by 100d keeps the factor in floating point. For example, 1000 words at a
         // discount of 30 and a rate of 0.05 gives 1000 × 0.7 × 0.05 = 35.

@@ -172,11 +172,17 @@ namespace VelleLio.Common.Tests
             Assert.Equal(Enumerable.Range(1, 10).ToArray(), bo.Items.Select(i => i.Position).ToArray());
             Assert.Equal(110.0, bo.Amount, 6);
 
+            // A repetition and a context match that are also 100 % matches are paid once, as the
+            // estimate pays them.
+            project.Analysis.Files[0].SegmentsAnalysis[2].MatchLevel = 100;
+            project.Analysis.Files[0].SegmentsAnalysis[3].MatchLevel = 100;
             PurchaseOrder cy = project.CreatePurchaseOrder(3, ProjectWorkTasks.Proofreading);
             Assert.Equal(WorkStates.Waiting, cy.WorkState);
             Assert.Equal(new[] { 200, 1040 }, cy.Items.Select(i => i.Words).ToArray());
             Assert.Equal(54.5, cy.Amount, 6);
             Assert.Equal(Monday.AddDays(3), cy.Items.First().StartDate);
+            project.Settings.tasksDontReviewContextMatches = false;
+            Assert.Equal(new[] { 250, 1040 }, project.CreatePurchaseOrder(3, ProjectWorkTasks.Proofreading).Items.Select(i => i.Words).ToArray());
 
             Assert.Null(project.CreatePurchaseOrder(4, ProjectWorkTasks.Translation));
             Assert.Null(project.CreatePurchaseOrder(3, ProjectWorkTasks.Translation));
