@@ -278,7 +278,7 @@ namespace VelleLio.Common
             var bf = new BinaryFormatter();
             var ms = new MemoryStream();
             bf.Serialize(ms, this);
-            var s = Encoding.ASCII.GetString(ms.ToArray());
+            var s = Convert.ToBase64String(ms.ToArray());
             return s.CRC32();
         }
 

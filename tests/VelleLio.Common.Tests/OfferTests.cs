@@ -69,6 +69,10 @@ namespace VelleLio.Common.Tests
             Assert.True(offer.Modified);
             offer.Modified = false;
             Assert.False(offer.Modified);
+            offer.Analysis.Add(new OfferAnalysisItem { Words = 500 });
+            offer.Modified = false;
+            offer.Analysis[0].Words = 510;
+            Assert.True(offer.Modified);
 
             offer.Scope.Add(new OfferScopeItem());
             offer.Files.Add("a.docx");
