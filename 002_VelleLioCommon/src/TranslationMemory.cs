@@ -234,6 +234,8 @@ namespace VelleLio.Common
             CreatorName = sourceTM.CreatorName;
             ClientFirm = sourceTM.ClientFirm;
             ClientFirmName = sourceTM.ClientFirmName;
+            OwnerFirmId = sourceTM.OwnerFirmId;
+            OwnerFirmName = sourceTM.OwnerFirmName;
             ModificationDateUtc = sourceTM.ModificationDateUtc;
             Domain = sourceTM.Domain;
             DomainName = sourceTM.DomainName;

@@ -10,7 +10,7 @@ namespace VelleLio.Common.Tests
         static System.Data.DataTable Memories()
         {
             var table = Table("TMID", 1L, "NAME", "Main", "PID", typeof(long), "UID", 2L, "USERLNAME", "Novak", "USERFNAME", "Ana", "MODIFIED", DateTime.Now, "DOMAIN", 3L,
-                "DOMAINNAME", "IT", "MERGEDTM", typeof(long), "MYCLIENT", typeof(long), "MYCLIENTNAME", "", "SEGCNT", 12, "TECHSTATE", 2L, "SRC", "O", "TMTYPE", 102L);
+                "DOMAINNAME", "IT", "MERGEDTM", typeof(long), "MYCLIENT", typeof(long), "MYCLIENTNAME", "", "SEGCNT", 12, "TECHSTATE", 2L, "SRC", "O", "TMTYPE", 102L, "TMOWNER", 70L, "OWNERNAME", "Nord Agency");
             Add(table, "TMID", 2L, "SRC", "G", "TMTYPE", 7L, "MYCLIENT", 5L, "PID", 8L);
             Add(table, "TMID", 3L, "SRC", "O", "TECHSTATE", 0L, "TMTYPE", 1L);
             return table;
@@ -47,6 +47,9 @@ namespace VelleLio.Common.Tests
             TranslationMemory copy = memory.Copy();
             Assert.Equal("1 - Main", copy.ToString());
             Assert.Same(memory.Languages, copy.Languages);
+            var copied = new TranslationMemory(memory);
+            Assert.Equal(70L, copied.OwnerFirmId);
+            Assert.Equal("Nord Agency", copied.OwnerFirmName);
         }
 
         [Fact]
