@@ -617,16 +617,17 @@ namespace VelleLio.Common
                 tproposal += proposal.Substring(start);
 
 
-                // The text built above is discarded; only the target replacement is returned.
-                tproposal = proposalTarget;
-                for (Match m = Regex.Match(proposalTarget, matchRegex); m.Success; m = m.NextMatch()) {
+                // The text built above is discarded; only the target replacement is returned. Each
+                // number is replaced where it stands, so no other number or replaced value changes.
+                tproposal = Regex.Replace(proposalTarget, matchRegex, m => {
                   // Numbers are compared by digits only, so "1,000" in the target matches "1000"
                   // in the proposal source and is replaced by the source value.
                   string s = Regex.Replace(m.Value,@"[^\d]","");
                   foreach( string key in dic.Keys )
                     if( Regex.Replace(key,@"[^\d]","") == s )
-                      tproposal = tproposal.Replace(m.Value,dic[key]);                    
-                }
+                      return dic[key];
+                  return m.Value;
+                });
                 return tproposal;
             }
             catch

@@ -100,6 +100,7 @@ namespace VelleLio.Common.Tests
         [Theory]
         [InlineData("Page 12 of 30", "Seite 10 von 20", "Page 10 of 20", "Seite 12 von 30")]
         [InlineData("Buy 3 apples", "Kaufe 2 Äpfel", "Take 2 apples", "Kaufe 2 Äpfel")]
+        [InlineData("(3) (13)", "(21) (1)", "(1) (21)", "(13) (3)")]
         public void ReplaceNumbersCarriesTheSourceNumbersIntoTheProposal(string source, string proposalTarget, string proposalSource, string expected)
         {
             Assert.Equal(expected, SegmentHelper.ReplaceNumbers(source, proposalSource, proposalTarget));
