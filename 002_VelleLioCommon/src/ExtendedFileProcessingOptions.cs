@@ -51,6 +51,12 @@ namespace VelleLio.Common
         foreach (XmlNode N in Excps)
           SRXExceptions.Add(N.InnerText);
       }
+
+      // The fragment is what SerializeToXml put before the exceptions it appends last.
+      XmlElement Root = xml.DocumentElement;
+      if (Root.LastChild != null && Root.LastChild.Name == "srx-exceptions")
+        Root.RemoveChild(Root.LastChild);
+      FilterSpecificXml = Root.InnerXml;
     }
 
     public string SerializeToXml()

@@ -115,6 +115,7 @@ namespace VelleLio.Common.Tests
 
             Assert.Equal("<options><custom a=\"1\" /><srx-exceptions><exception>e.g.</exception></srx-exceptions></options>", xml);
             Assert.Equal(new[] { "e.g." }, new ExtendedFileProcessingOptions(xml).SRXExceptions);
+            Assert.Equal(xml, new ExtendedFileProcessingOptions(xml).SerializeToXml());
             Assert.Empty(new ExtendedFileProcessingOptions(" ").SRXExceptions);
         }
 
