@@ -333,6 +333,18 @@ namespace VelleLio.Common
         ElementBase.LastChild.Attributes.Append(AttrParagraph);
       }
 
+      // Plain text has no settings; its element only carries the selection.
+      if (ActiveFilter == PlainTextFilter || !activeOnly)
+      {
+        ElementBase = xml.CreateElement("textfilter");
+        if (ActiveFilter == PlainTextFilter)
+        {
+          ElementBase.Attributes.Append(xml.CreateAttribute("active"));
+          ElementBase.Attributes["active"].Value = "yes";
+        }
+        Element.AppendChild(ElementBase);
+      }
+
       // No XML declaration is added, so the string holds just the processing element.
       return xml.OuterXml;
     }
@@ -354,7 +366,7 @@ namespace VelleLio.Common
         {
           Element = (XmlElement)doc.SelectSingleNode("/processing/msword");
           // When several elements are marked active, the last one read wins; the order is Word,
-          // Excel, PowerPoint, XML, Visio, ASPX, HTML, IDML, ODT, MIF.
+          // Excel, PowerPoint, XML, Visio, ASPX, HTML, IDML, ODT, MIF, plain text.
           if ((Element.HasAttribute("active"))
               && (Element.Attributes["active"].Value == "yes"))
             ActiveFilter = MSWordFilter;
@@ -575,6 +587,15 @@ namespace VelleLio.Common
                 MifSegParagraph = false;
             }
           }
+        }
+
+        // Plain text
+        if (doc.SelectSingleNode("/processing/textfilter") != null)
+        {
+          Element = (XmlElement)doc.SelectSingleNode("/processing/textfilter");
+          if ((Element.HasAttribute("active"))
+              && (Element.Attributes["active"].Value == "yes"))
+            ActiveFilter = PlainTextFilter;
         }
       }
       catch

@@ -334,6 +334,9 @@ namespace VelleLio.Common
           case "resxfilter":
             _filterId = 15;
             return;
+          case "textfilter":
+            _filterId = 12;
+            return;
         }
 
         // The child element name was not recognized.

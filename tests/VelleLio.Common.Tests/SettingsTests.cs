@@ -50,6 +50,8 @@ namespace VelleLio.Common.Tests
             Assert.Equal("MSWord (Seg:Par; H)", all.ToString());
             Assert.Equal(FileProcessingOptions.Unknown, new FileProcessingOptions("not xml").ActiveFilter);
             Assert.Equal("<processing />", new FileProcessingOptions().SerializeToXml());
+            var text = new FileProcessingOptions { ActiveFilter = FileProcessingOptions.PlainTextFilter };
+            Assert.Equal(FileProcessingOptions.PlainTextFilter, new FileProcessingOptions(text.SerializeToXml()).ActiveFilter);
         }
 
         [Theory]
@@ -92,6 +94,9 @@ namespace VelleLio.Common.Tests
 
             Assert.Equal(4, filter.FilterId);
             Assert.True(filter.SegmentationParagraph);
+
+            filter.LoadFromXml(new FileProcessingOptions { ActiveFilter = FileProcessingOptions.PlainTextFilter }.SerializeToXml());
+            Assert.Equal(12, filter.FilterId);
 
             filter.LoadFromXml("<processing><unknown/></processing>");
             Assert.Equal(-1, filter.FilterId);
