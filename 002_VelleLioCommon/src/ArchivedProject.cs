@@ -141,13 +141,16 @@ namespace VelleLio.Common
 			this.Termbases.Add(termbase);
 		}
 		/// <summary>
-		/// Serializes the whole project, including its lists, into an XML string.
+		/// Serializes the whole project, including its lists, into an XML string. The data contract
+		/// serializer writes the private fields of these serializable classes, which need no public
+		/// constructor.
 		/// </summary>
 		public string ToXml()
 		{
-			System.Xml.Serialization.XmlSerializer xmlSerializer = new System.Xml.Serialization.XmlSerializer(typeof(ArchivedProject));
+			System.Runtime.Serialization.DataContractSerializer xmlSerializer = new System.Runtime.Serialization.DataContractSerializer(typeof(ArchivedProject));
 			StringWriter writer = new StringWriter();
-			xmlSerializer.Serialize(writer, this);
+			using (System.Xml.XmlWriter xmlWriter = System.Xml.XmlWriter.Create(writer))
+				xmlSerializer.WriteObject(xmlWriter, this);
 			return writer.ToString();
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using VelleLio.Common.GitHub;
 using Xunit;
 using static VelleLio.Common.Tests.Rows;
@@ -111,6 +112,18 @@ namespace VelleLio.Common.Tests
             Assert.Equal("org/repo", repository.ServerRepository.Name);
             foreach (SyncrhonizationPeriod period in Enum.GetValues(typeof(SyncrhonizationPeriod)))
                 Assert.Equal(period, GitHubRepository.DbToSyncPeriod(GitHubRepository.SyncPeriodToDb(period)));
+        }
+
+        [Fact]
+        public void ArchivedProjectsWriteTheirFieldsAndListsAsXml()
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var project = (ArchivedProject)Activator.CreateInstance(typeof(ArchivedProject), flags, null, new object[] { 42L, 7L, DateTime.Today, DateTime.Today, DateTime.Today, 3L, "Acme" }, null);
+            project.AddTermbase((ArchivedProjectTermbase)Activator.CreateInstance(typeof(ArchivedProjectTermbase), flags, null, new object[] { 5L, "Legal terms" }, null));
+
+            string xml = project.ToXml();
+            Assert.Contains("Acme", xml);
+            Assert.Contains("Legal terms", xml);
         }
     }
 }
