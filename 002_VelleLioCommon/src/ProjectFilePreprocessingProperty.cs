@@ -1,7 +1,9 @@
+using System;
 using System.Text;
 
 namespace VelleLio.Common
 {
+    [Serializable]
     public class ProjectFilePreprocessingProperty
     {
         private long code = -1;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
 using VelleLio.Common.Interop;
@@ -134,6 +135,10 @@ namespace VelleLio.Common.Tests
             Assert.Equal(ProjectFilePreprocessingProperties.PropertiesSeverity.Warning, notes.Severity);
             Assert.True(notes.ContainsCode(7, 2001));
             Assert.False(notes.ContainsCode(7));
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, notes);
+            stream.Position = 0;
+            Assert.Equal(5, ((ProjectFilePreprocessingProperties)new BinaryFormatter().Deserialize(stream)).Pictures);
 
             notes.ParseXml("<info><item code=\"x\"/></info>");
             Assert.False(notes.HasProperties);
