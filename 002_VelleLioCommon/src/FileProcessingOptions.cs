@@ -202,8 +202,12 @@ namespace VelleLio.Common
         ElementBase.Attributes["inenc"].Value = XMLInputEncoding;
         ElementBase.Attributes.Append(xml.CreateAttribute("outenc"));
         ElementBase.Attributes["outenc"].Value = XMLOutputEncoding;
-        ElementBase.Attributes.Append(xml.CreateAttribute("decenc"));
-        ElementBase.Attributes["decenc"].Value = XMLEncodingDeclaration;
+        // A null declaration writes no attribute, so loading keeps it null.
+        if (XMLEncodingDeclaration != null)
+        {
+          ElementBase.Attributes.Append(xml.CreateAttribute("decenc"));
+          ElementBase.Attributes["decenc"].Value = XMLEncodingDeclaration;
+        }
         ElementBase.Attributes.Append(xml.CreateAttribute("usedeclaration"));
         if (XMLUseEncodingDeclaration)
           ElementBase.Attributes["usedeclaration"].Value = "yes";
