@@ -59,9 +59,10 @@ namespace VelleLio.Common.Interop
                 {
                     Match leftParse = Regex.Match(left, @"(.+)\[@(.+)]");
                     Name = leftParse.Groups[1].Value;
-                    // EncodeName changes any invalid XML name, so a mismatch means no usable XPath
-                    // and the rule stays unrecognized.
-                    if (XmlConvert.EncodeName(Name) != Name)
+                    // EncodeName changes any invalid XML name, so a mismatch, like a bracket that
+                    // is not in the attribute form, means no usable XPath and the rule stays
+                    // unrecognized.
+                    if (!leftParse.Success || XmlConvert.EncodeName(Name) != Name)
                     {
                         _recognized = false;
                         return;
