@@ -141,6 +141,7 @@ namespace VelleLio.Common
       this._tagsPenalty = translationMemory._tagsPenalty;
       this._entries = translationMemory._entries;
       this._passedWithProject = translationMemory._passedWithProject;
+      this._matchesProject = translationMemory._matchesProject;
       this.ProjectDefault = translationMemory.ProjectDefault;
       this.StrictLanguageMatch = translationMemory.StrictLanguageMatch;
     }
