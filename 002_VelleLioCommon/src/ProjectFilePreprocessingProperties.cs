@@ -22,17 +22,17 @@ namespace VelleLio.Common
             get
             {
                 int pics = 0;
-                // Any Parse failure ends the loop and returns what was summed so far, with nothing
-                // reported.
+                int count;
+                // A parameter that is not a number adds nothing; the other notes are still counted.
                 try
                 {
                     // Codes 1, 1001 and 2001 carry a picture count as their parameter; e.g.
                     // parameters "3" and "2" give 5.
                     foreach (ProjectFilePreprocessingProperty pfpp in properties)
-                        if (pfpp.Code == 1 ||
+                        if ((pfpp.Code == 1 ||
                             pfpp.Code == 2001 ||
-                            pfpp.Code == 1001)
-                            pics += int.Parse(pfpp.Parameter);
+                            pfpp.Code == 1001) && int.TryParse(pfpp.Parameter, out count))
+                            pics += count;
                 }
                 catch { }
 
