@@ -106,11 +106,12 @@ namespace VelleLio.Common
                 }
 
                 using (Graphics gr = Graphics.FromImage(bmp))
+                using (System.Drawing.Font f = new Font("Microsoft Sans Serif", 8F))
+                using (StringFormat sf = new StringFormat())
+                using (SolidBrush brush = new System.Drawing.SolidBrush(Color.Black))
                 {
                     gr.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                     gr.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-                    System.Drawing.Font f = new Font("Microsoft Sans Serif", 8F);
-                    StringFormat sf = new StringFormat();
                     
                     sf.Alignment = StringAlignment.Center;
                     sf.LineAlignment = StringAlignment.Center;
@@ -118,12 +119,13 @@ namespace VelleLio.Common
                     // The text is centred in a 24 by 12 box at the top left, so the number is
                     // placed as if the image were that size.
                     gr.DrawString(number.ToString(),
-                        f, new System.Drawing.SolidBrush(Color.Black),
+                        f, brush,
                         new RectangleF(0, 0, 24, 12), sf);
                 }
 
                 string ret;
 
+                using (bmp)
                 using (MemoryStream ms = new MemoryStream())
                 {
                     bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
