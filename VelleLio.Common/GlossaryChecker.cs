@@ -19,67 +19,54 @@ namespace VelleLio.Common
             switch (lang)
             {
                 case 35:
-                    CzechStemmer xcz = new CzechStemmer();
-                    retValue = new GlossaryChecker(xcz);
+                    retValue = new GlossaryChecker(new CzechStemmer());
                     break;
                 case 36:
-                    DanishStemmer xda = new DanishStemmer();
-                    retValue = new GlossaryChecker(xda);
+                    retValue = new GlossaryChecker(new DanishStemmer());
                     break;
                 case 37:
                 case 38:
-                    Iveonik.Stemmers.DutchStemmer xdu = new Iveonik.Stemmers.DutchStemmer();
-                    retValue = new GlossaryChecker(xdu);
+                    retValue = new GlossaryChecker(new DutchStemmer());
                     break;
                 case 39:
                 case 40:
                 case 41:
-                    EnglishStemmer xen = new EnglishStemmer();
-                    retValue = new GlossaryChecker(xen);
+                    retValue = new GlossaryChecker(new EnglishStemmer());
                     break;
                 case 46: //fi
-                    FinnishStemmer xfi = new FinnishStemmer();
-                    retValue = new GlossaryChecker(xfi);
+                    retValue = new GlossaryChecker(new FinnishStemmer());
                     break;
                 case 47:
                 case 48:
                 case 49:
                 case 50:
-                    FrenchStemmer xfr = new FrenchStemmer();
-                    retValue = new GlossaryChecker(xfr);
+                    retValue = new GlossaryChecker(new FrenchStemmer());
                     break;
                 case 53:
                 case 54:
                 case 55:
                 case 56:
                 case 57:
-                    GermanStemmer xge = new GermanStemmer();
-                    retValue = new GlossaryChecker(xge);
+                    retValue = new GlossaryChecker(new GermanStemmer());
                     break;
                 case 66:
-                    HungarianStemmer xhu = new HungarianStemmer();
-                    retValue = new GlossaryChecker(xhu);
+                    retValue = new GlossaryChecker(new HungarianStemmer());
                     break;
                 case 71:
-                    ItalianStemmer xit = new ItalianStemmer();
-                    retValue = new GlossaryChecker(xit);
+                    retValue = new GlossaryChecker(new ItalianStemmer());
                     break;
                 case 89:
-                    NorwegianStemmer xno = new NorwegianStemmer();
-                    retValue = new GlossaryChecker(xno);
+                    retValue = new GlossaryChecker(new NorwegianStemmer());
                     break;
                 case 93:
                 case 94:
-                    PortugalStemmer xpt = new PortugalStemmer();
-                    retValue = new GlossaryChecker(xpt);
+                    retValue = new GlossaryChecker(new PortugalStemmer());
                     break;
                 case 96:
-                    RomanianStemmer xro = new RomanianStemmer();
-                    retValue = new GlossaryChecker(xro);
+                    retValue = new GlossaryChecker(new RomanianStemmer());
                     break;
                 case 97:
-                    RussianStemmer xru = new RussianStemmer();
-                    retValue = new GlossaryChecker(xru);
+                    retValue = new GlossaryChecker(new RussianStemmer());
                     break;
                 case 104:
                 case 105:
@@ -101,8 +88,7 @@ namespace VelleLio.Common
                 case 121:
                 case 122:
                 case 123:
-                    SpanishStemmer xes = new SpanishStemmer();
-                    retValue = new GlossaryChecker(xes);
+                    retValue = new GlossaryChecker(new SpanishStemmer());
                     break;
                 default:
                     retValue = null;
@@ -146,10 +132,7 @@ namespace VelleLio.Common
                 if ( iLength <= 2 )
                     return word;
                 else
-                {
-                    string fWord = word.Substring(0, iLength).ToLower();
-                    return fWord;
-                }
+                    return word.Substring(0, iLength).ToLower();
             }
         }
 
@@ -172,11 +155,9 @@ namespace VelleLio.Common
         public List<string> TermsInText(string text, DataTable dtTerms, string termsColumn, string condition)
         {
             List<string> retList = new List<string>();
-            DataRow r;
             // Each returned term is cast to string, so the column must hold strings.
-            foreach (DataRow dtr in dtTerms.Select(condition))
+            foreach (DataRow r in dtTerms.Select(condition))
             {
-                r = dtr;
                 if (System.DBNull.Value.Equals(r[termsColumn]))
                     continue;
                 retList.Add((string)r[termsColumn]);
@@ -203,8 +184,7 @@ namespace VelleLio.Common
                 List<string> stemmedTextParts = this.GetStemsFromText(text);
                 foreach (string term in terms)
                 {
-                    string fullTerm = term;
-                    List<string> stemmedTermParts = this.GetStemsFromText(fullTerm);
+                    List<string> stemmedTermParts = this.GetStemsFromText(term);
                     List<string> matchingTerms = new List<string>();
                     foreach (string stemmedTermPart in stemmedTermParts)
                     {
@@ -223,7 +203,7 @@ namespace VelleLio.Common
                     if (stemmedTermParts.Except(matchingTerms).Count() > 0)
                         continue;
 
-                    retList.Add(fullTerm);
+                    retList.Add(term);
                 }
             }
             else
@@ -235,11 +215,10 @@ namespace VelleLio.Common
 
                 foreach (string term in terms)
                 {
-                    string fullTerm = term;
-                    List<string> stemmedTermParts = this.GetStemsFromText(fullTerm);
-                    string stemmedterM = " " + string.Join(" ", stemmedTermParts.ToArray()) + " ";
-                    if (stemmedText.IndexOf(stemmedterM) >= 0)
-                        retList.Add(fullTerm);
+                    List<string> stemmedTermParts = this.GetStemsFromText(term);
+                    string stemmedTerm = " " + string.Join(" ", stemmedTermParts.ToArray()) + " ";
+                    if (stemmedText.IndexOf(stemmedTerm) >= 0)
+                        retList.Add(term);
                 }
             }
             return retList;

@@ -403,9 +403,8 @@ namespace VelleLio.Common
           DateTime currentSegmentTime = workItem.StartDate;
           DateTime nextSegmentTime = workItem.StartDate;
 
-          foreach (ProjectSegmentAnalysis analysis in segments)
+          foreach (ProjectSegmentAnalysis segment in segments)
           {
-            ProjectSegmentAnalysis segment = analysis;
             segment.TranslationTime = nextSegmentTime;
             workerSegments.Add(segment);
 
@@ -420,10 +419,8 @@ namespace VelleLio.Common
         ProjectPackage package = CreateNewPackage(packageEndTime.Date, packageNumber++, translatorId);
         package.TranslationEndDate = package.TranslationStartDate.AddDays(1).Subtract(TimeSpan.FromSeconds(1));
 
-        foreach (ProjectSegmentAnalysis analysis in workerSegments)
+        foreach (ProjectSegmentAnalysis segment in workerSegments)
         {
-          ProjectSegmentAnalysis segment = analysis;
-
           if (segment.TranslationTime > package.TranslationEndDate)
           {
             packages.Add(package);
@@ -908,7 +905,7 @@ namespace VelleLio.Common
               }
               else
               {
-                item.Words = item.Words = segments.Where(s => s.IsContextMatch && !s.IsRepetition).Sum(s => s.Words);
+                item.Words = segments.Where(s => s.IsContextMatch && !s.IsRepetition).Sum(s => s.Words);
                 item.Discount = range.Discount;
                 po.Amount += range.ApplyDiscount(item.Words * member.TranslationRate);
               }

@@ -485,9 +485,7 @@ namespace VelleLio.Common
                 sb.Append(str);
             }
 
-            xliff = sb.ToString();
-
-            return xliff;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -535,9 +533,7 @@ namespace VelleLio.Common
                 sb.Append(str);
             }
 
-            xliff = sb.ToString();
-
-            return xliff;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -590,25 +586,22 @@ namespace VelleLio.Common
             {
                 int start = 0;
                 string source = sourceText;
-                string proposal = proposalSource;
-                string tproposal = "";
                 string matchRegex = @"[-+]*\d[\d-\.,:%/\s]*\b";
                 Dictionary<string, string> dic = new Dictionary<string, string>();
 
-                for (Match m = Regex.Match(proposal, matchRegex); m.Success; m = m.NextMatch())
+                for (Match m = Regex.Match(proposalSource, matchRegex); m.Success; m = m.NextMatch())
                 {
                     Match nm = Regex.Match(source, matchRegex);
                     if (!nm.Success) return proposalTarget;
 
                     string tsText = source.Substring(0, nm.Index);
-                    string spText = proposal.Substring(start, m.Index - start);
+                    string spText = proposalSource.Substring(start, m.Index - start);
 
                     string tks = Regex.Replace(tsText, @"\s+", " ");
                     string spks = Regex.Replace(spText, @"\s+", " ");
                     if (tks != spks) return proposalTarget;
 
                     source = source.Substring(nm.Index + nm.Length);
-                    tproposal += spText + nm.Value;
 
                     if (dic.Keys.Contains(m.Value)) return proposalTarget; // repeated numbers 
                     dic.Add(m.Value, nm.Value);
@@ -616,12 +609,9 @@ namespace VelleLio.Common
                     start = m.Index + m.Length;
                 }
 
-                tproposal += proposal.Substring(start);
-
-
-                // The text built above is discarded; only the target replacement is returned. Each
-                // number is replaced where it stands, so no other number or replaced value changes.
-                tproposal = Regex.Replace(proposalTarget, matchRegex, m => {
+                // Each number is replaced where it stands, so no other number or replaced value
+                // changes.
+                return Regex.Replace(proposalTarget, matchRegex, m => {
                   // Numbers are compared by digits only, so "1,000" in the target matches "1000"
                   // in the proposal source and is replaced by the source value.
                   string s = Regex.Replace(m.Value,@"[^\d]","");
@@ -630,7 +620,6 @@ namespace VelleLio.Common
                       return dic[key];
                   return m.Value;
                 });
-                return tproposal;
             }
             catch
             {
