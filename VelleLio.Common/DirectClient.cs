@@ -279,7 +279,7 @@ namespace VelleLio.Common
             // true.
             if(drClient.Table.Columns.Contains("MCREVERSEVAT"))
             if (drClient["MCREVERSEVAT"] != System.DBNull.Value)
-                this.TaxReverseCharge = ((int)drClient["MCREVERSEVAT"] == 0) ? false : true;
+                this.TaxReverseCharge = ((int)drClient["MCREVERSEVAT"] != 0);
             
             this.ContactName = drClient["MCCONTACT"].ToString();
             this.ContactTitle = drClient["MCTITLE"].ToString();

@@ -32,7 +32,7 @@ namespace VelleLio.Common
             LanguageName = dr["LANGUAGE_NAME"].ToString();
             LanguageShort = dr["LANGUAGE_CODE"].ToString();
             // Any nonzero ISDEFAULT value counts as default.
-            IsDefault = (int)dr["ISDEFAULT"] == 0 ? false : true;
+            IsDefault = (int)dr["ISDEFAULT"] != 0;
         }
 
         public override string ToString()

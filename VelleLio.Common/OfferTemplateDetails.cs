@@ -45,7 +45,7 @@ namespace VelleLio.Common
 			Language = (long)dr["LANGUAGE"];
 			LanguageName = dr["LANGUAGE_NAME"].ToString();
 	        LanguageShort = dr["LANGUAGE_CODE"].ToString();
-			IsDefault = (int)dr["ISDEFAULT"] == 0 ? false : true;
+			IsDefault = (int)dr["ISDEFAULT"] != 0;
 
 			HeaderLine1 = dr["TITLE"].ToString();
 			HeaderLine2 = dr["SUBTITLE"].ToString();

@@ -208,7 +208,7 @@ namespace VelleLio.Common
             this.WorkerName = dr["USERLNAME"] + " " + dr["USERFNAME"];
             this.WorkState = WorkStates.Undefined;
             // Any nonzero value counts as cancelled.
-            this.Cancelled = ((int)dr["CANCELED"] == 0) ? false : true;
+            this.Cancelled = ((int)dr["CANCELED"] != 0);
             // Service code 1 is proofreading; every other code is translation, as in
             // PurchaseOrderDetails.
             this.Task = ((long)dr["OSERVICE"] == 1L) ? ProjectWorkTasks.Proofreading : ProjectWorkTasks.Translation;

@@ -64,11 +64,11 @@ namespace VelleLio.Common
             Rate = (float)drPurchaseOrder["OWORDPRICE"];
             // OSERVICE 1 maps to proofreading; every other value, including 0 or anything unknown,
             // is treated as translation, which later decides whether items read package columns.
-            Task =(long)drPurchaseOrder["OSERVICE"] - 1L == 0L ? ProjectWorkTasks.Proofreading : ProjectWorkTasks.Translation;
+            Task =(long)drPurchaseOrder["OSERVICE"] == 1L ? ProjectWorkTasks.Proofreading : ProjectWorkTasks.Translation;
             Words = (int)drPurchaseOrder["OWORDCNT"];
             WorkerId = (long)drPurchaseOrder["UID"];
             // Any nonzero CANCELED value counts as cancelled.
-            Cancelled = (int)drPurchaseOrder["CANCELED"] == 0 ? false : true;
+            Cancelled = (int)drPurchaseOrder["CANCELED"] != 0;
           
             // Only a confirmed order (state 1) reads OCONFIRMED; every other state sets
             // DateTime.MinValue, so a null confirmation column on those rows is never touched.
