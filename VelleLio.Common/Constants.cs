@@ -794,12 +794,12 @@ namespace VelleLio.Common
 
         #region Extension Methods
         /// <summary>
-        /// Confirmed, Rejected and Waiting map to the JobState values 1, 2 and 0. Every other state
-        /// becomes 3, the value of JobState_NotAllocated.
+        /// Confirmed, Rejected and Waiting map to JobState_Accepted, JobState_Rejected and
+        /// JobState_Waiting. Every other state becomes JobState_NotAllocated.
         /// </summary>
         public static long ToDBStates(this Common.WorkStates state)
         {
-            return state == WorkStates.Confirmed ? 1 : state == WorkStates.Rejected ? 2 : state == Common.WorkStates.Waiting ? 0 : 3;
+            return state == WorkStates.Confirmed ? JobState_Accepted : state == WorkStates.Rejected ? JobState_Rejected : state == Common.WorkStates.Waiting ? JobState_Waiting : JobState_NotAllocated;
         } 
         #endregion
     }

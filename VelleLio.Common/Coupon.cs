@@ -64,7 +64,7 @@ namespace VelleLio.Common
       {
          switch (dbId)
          {
-            case 1:
+            case Constants.Coupon_WordsForFree:
                return CouponType.WordsForFree;
             default:
                return CouponType.Undefined;
@@ -76,7 +76,7 @@ namespace VelleLio.Common
          switch (type)
          {
             case CouponType.WordsForFree:
-               return 1;
+               return Constants.Coupon_WordsForFree;
             default:
                return -1;
          }

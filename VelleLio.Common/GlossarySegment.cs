@@ -182,16 +182,16 @@ namespace VelleLio.Common
             // enum default on a new instance.
             switch ((int)drSegment["TSTATE"])
             {
-                case 2:
+                case Constants.SegmentState_Translated:
                     this.State = SegmentState.Translated;
                     break;
-                case 3:
+                case Constants.SegmentState_Reviewed:
                     this.State = SegmentState.Proofread;
                     break;
-                case 0:
+                case Constants.SegmentState_NotTranslated:
                     this.State = SegmentState.NotTranslated;
                     break;
-                case 1:
+                case Constants.SegmentState_Pretranslated:
                     this.State = SegmentState.Pretranslated;
                     break;
             }
@@ -230,13 +230,13 @@ namespace VelleLio.Common
             // unchanged. The column must hold an Int32 even when ICREVIEWER is DBNull.
             switch ((int)drSegment["ICREVSTATE"])
             {
-                case 0:
+                case Constants.SegmentStateExternalReview_NotReviewed:
                     this.ICReviewState = ExternalReviewState.NotReviewed;
                     break;
-                case 2:
+                case Constants.SegmentStateExternalReview_Accepted:
                     this.ICReviewState = ExternalReviewState.Accepted;
                     break;
-                case 1:
+                case Constants.SegmentStateExternalReview_Rejected:
                     this.ICReviewState = ExternalReviewState.Rejected;
                     break;
             }

@@ -65,8 +65,8 @@ namespace VelleLio.Common
         }
         public bool IsNativeCheck
         {
-            // Mask 1 tests only the lowest bit of the PSETTINGS value.
-            get { return IsSettingsFlagSet(1); }
+            // The mask tests only the lowest bit of the PSETTINGS value.
+            get { return IsSettingsFlagSet(Constants.ProjectSettingsMask_NativeCheck); }
         }
 
         // PMANAGER - manager firm user
@@ -361,42 +361,42 @@ namespace VelleLio.Common
             // Ids 5, 0, negatives and anything above 9 all map to Undefined.
             switch (stateId)
             {
-                case 1:
+                case Constants.ProjectStatus_InPreparation:
                     {
                         state = ProjectStates.InPreparation;
                         break;
                     }
-                case 2:
+                case Constants.ProjectStatus_InProgress:
                     {
                         state = ProjectStates.InProgress;
                         break;
                     }
-                case 3:
+                case Constants.ProjectStatus_Completed:
                     {
                         state = ProjectStates.Completed;
                         break;
                     }
-                case 4:
+                case Constants.ProjectStatus_Query:
                     {
                         state = ProjectStates.Enquiry;
                         break;
                     }
-                case 6:
+                case Constants.ProjectStatus_Archiving:
                     {
                         state = ProjectStates.Archiving;
                         break;
                     }
-                case 7:
+                case Constants.ProjectStatus_InArchive:
                     {
                         state = ProjectStates.InArchive;
                         break;
                     }
-                case 8:
+                case Constants.ProjectStatus_OnHold:
                     {
                         state = ProjectStates.OnHold;
                         break;
                     }
-                case 9:
+                case Constants.ProjectStatus_Holding:
                     {
                         state = ProjectStates.Holding;
                         break;

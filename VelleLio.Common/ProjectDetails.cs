@@ -429,7 +429,7 @@ namespace VelleLio.Common
           }
 
           // Max words in package
-          if (package.Words > 3000)
+          if (package.Words > Constants.MaxRealWordPackageSize)
           {
             packages.Add(package);
             // Captured before replacing the package because CreateNewPackage sets the end equal to

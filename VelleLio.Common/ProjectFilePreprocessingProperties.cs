@@ -29,9 +29,9 @@ namespace VelleLio.Common
                     // Codes 1, 1001 and 2001 carry a picture count as their parameter; e.g.
                     // parameters "3" and "2" give 5.
                     foreach (ProjectFilePreprocessingProperty pfpp in properties)
-                        if ((pfpp.Code == 1 ||
-                            pfpp.Code == 2001 ||
-                            pfpp.Code == 1001) && int.TryParse(pfpp.Parameter, out count))
+                        if ((pfpp.Code == Constants.DocProcessingInfo_WordPictures ||
+                            pfpp.Code == Constants.DocProcessingInfo_PptxPictures ||
+                            pfpp.Code == Constants.DocProcessingInfo_XlsxPictures) && int.TryParse(pfpp.Parameter, out count))
                             pics += count;
                 }
                 catch { }

@@ -167,13 +167,13 @@ namespace VelleLio.Common
       // gives the Undefined role rather than an error.
       switch ((long) dr["TMTYPE"])
       {
-        case 1:
+        case Constants.TMRole_Standard:
           this.Role = TranslationMemoryRoles.Standard;
           break;
-        case 2:
+        case Constants.TMRole_FastProject:
           this.Role = TranslationMemoryRoles.FastProject;
           break;
-        case 102:
+        case Constants.TMRole_FastProjectCollector:
           this.Role = TranslationMemoryRoles.FastProjectCollector;
           break;
         default:

@@ -88,11 +88,11 @@ namespace VelleLio.Common
             // or the previous value when reloading.
             switch (StateId)
             {
-                case 0: State = SegmentState.NotTranslated; break;
-                case 1: State = SegmentState.Pretranslated; break;
-                case 2: State = SegmentState.Translated; break;
-                case 3: State = SegmentState.Proofread; break;
-                case 4: State = SegmentState.SignedOff; break;
+                case Constants.SegmentState_NotTranslated: State = SegmentState.NotTranslated; break;
+                case Constants.SegmentState_Pretranslated: State = SegmentState.Pretranslated; break;
+                case Constants.SegmentState_Translated: State = SegmentState.Translated; break;
+                case Constants.SegmentState_Reviewed: State = SegmentState.Proofread; break;
+                case Constants.SegmentState_SignedOff: State = SegmentState.SignedOff; break;
                 default: break;
             }
             IsNonEquivalentTranslation = (int)drProposal["NONEQT"] != 0;

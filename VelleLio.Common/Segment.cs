@@ -59,10 +59,10 @@ namespace VelleLio.Common
             // STATE must hold an Int64. Any value other than 1 to 4 maps to NotTranslated.
             switch ((Int64)drSegment["STATE"])
             {
-                case 1: State = SegmentState.Pretranslated; break;
-                case 2: State = SegmentState.Translated; break;
-                case 3: State = SegmentState.Proofread; break;
-                case 4: State = SegmentState.SignedOff; break;
+                case Constants.SegmentState_Pretranslated: State = SegmentState.Pretranslated; break;
+                case Constants.SegmentState_Translated: State = SegmentState.Translated; break;
+                case Constants.SegmentState_Reviewed: State = SegmentState.Proofread; break;
+                case Constants.SegmentState_SignedOff: State = SegmentState.SignedOff; break;
                 default: State = SegmentState.NotTranslated; break;
             }
         }

@@ -174,10 +174,10 @@ namespace VelleLio.Common
 
             // Skip the checks if the segment has not been translated yet
 
-            if (segmentState < 2)
+            if (segmentState < Constants.SegmentState_Translated)
             {
                 result.Validated = true;
-                if (segmentState == 0 && !String.IsNullOrEmpty(validatedSegment)) result.Draft = true;
+                if (segmentState == Constants.SegmentState_NotTranslated && !String.IsNullOrEmpty(validatedSegment)) result.Draft = true;
                 return result;
             }
 
@@ -542,15 +542,15 @@ namespace VelleLio.Common
         static public SegmentState DBStateToSegmentState(long dbState) {
             switch (dbState)
             {
-                case 0:
+                case Constants.SegmentState_NotTranslated:
                     return SegmentState.NotTranslated;
-                case 1:
+                case Constants.SegmentState_Pretranslated:
                     return SegmentState.Pretranslated;
-                case 2:
+                case Constants.SegmentState_Translated:
                     return SegmentState.Translated;
-                case 3:
+                case Constants.SegmentState_Reviewed:
                     return SegmentState.Proofread;
-                case 4:
+                case Constants.SegmentState_SignedOff:
                     return SegmentState.SignedOff;
             }
             return SegmentState.NotTranslated;
@@ -561,18 +561,18 @@ namespace VelleLio.Common
             switch (segmentState)
             {
                 case SegmentState.NotTranslated:
-                    return 0;
+                    return Constants.SegmentState_NotTranslated;
                 case SegmentState.Pretranslated:
-                    return 1;
+                    return Constants.SegmentState_Pretranslated;
                 case SegmentState.Proofread:
-                    return 3;
+                    return Constants.SegmentState_Reviewed;
                 case SegmentState.SignedOff:
-                    return 4;
+                    return Constants.SegmentState_SignedOff;
                 case SegmentState.Translated:
-                    return 2;
+                    return Constants.SegmentState_Translated;
             }
 
-            return 0;
+            return Constants.SegmentState_NotTranslated;
         }
 
         /// <summary>

@@ -67,13 +67,13 @@ namespace VelleLio.Common
         /// <summary>
         /// A package size of 1500 is used when fixedPackageSize is true.
         /// </summary>
-        private int _packageSize = 1500;
+        private int _packageSize = Constants.DefaultPackageSize;
         private bool _fixedPackageSize = true;
 
         /// <summary>
         /// This is a long, so it is stored and loaded through the Int64 case.
         /// </summary>
-        private long _currency = 8L;
+        private long _currency = Constants.DefaultCurrencyId;
 
         private bool _DontPropagateNonEquiv = true;
         private int _PreTransMatchLevel = 100;

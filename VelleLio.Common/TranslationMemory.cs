@@ -316,17 +316,17 @@ namespace VelleLio.Common
                 long tmstatus = (long)dr["TECHSTATE"];
                 switch (tmstatus)
                 {
-                    case 0:
+                    case Constants.TMType_Standalone:
                         Type = TranslationMemoryTypes.Standalone;
                         break;
-                    case 1:
-                    case 2:
+                    case Constants.TMType_Project:
+                    case Constants.TMType_Held:
                         Type = TranslationMemoryTypes.Project;
                         break;
-                    case 3:
+                    case Constants.TMType_Deleted:
                         Type = TranslationMemoryTypes.Deleted;
                         break;
-                    case 4:
+                    case Constants.TMType_Hidden:
                         Type = TranslationMemoryTypes.Hidden;
                         break;
                     
@@ -379,13 +379,13 @@ namespace VelleLio.Common
             // Only 1, 2 and 102 are known roles; any other value becomes Undefined.
             switch (roleType)
             {
-                case 1:
+                case Constants.TMRole_Standard:
                     Role = TranslationMemoryRoles.Standard;
                     break;
-                case 2:
+                case Constants.TMRole_FastProject:
                     Role = TranslationMemoryRoles.FastProject;
                     break;
-                case 102:
+                case Constants.TMRole_FastProjectCollector:
                     Role = TranslationMemoryRoles.FastProjectCollector;
                     break;
                 default:

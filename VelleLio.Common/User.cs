@@ -164,9 +164,9 @@ namespace VelleLio.Common
             switch (userState)
             {
                 case UserState.Blocked:
-                    return 2;
+                    return Constants.UserState_Blocked;
                 case UserState.Normal:
-                    return 1;
+                    return Constants.UserState_Normal;
                 default:
                     return -1;
             }
@@ -176,9 +176,9 @@ namespace VelleLio.Common
         {
             switch (dbId)
             {
-                case 1:
+                case Constants.UserState_Normal:
                     return UserState.Normal;
-                case 2:
+                case Constants.UserState_Blocked:
                     return UserState.Blocked;
                 default:
                     return UserState.Unknown;
