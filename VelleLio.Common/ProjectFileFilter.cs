@@ -129,7 +129,7 @@ namespace VelleLio.Common
     {
       // -1 is the value used for "no filter", the same value that is returned for unknown
       // extensions and unrecognized legacy elements.
-      FilterId = -1;
+      FilterId = Constants.DocFilter_None;
     }
 
     /// <summary>
@@ -157,15 +157,15 @@ namespace VelleLio.Common
       XElement settings = null;
       switch (_filterId)
       {
-        case 1: 
-        case 11: 
+        case Constants.DocFilter_MSWord: 
+        case Constants.DocFilter_MSWord2003: 
           settings = MSWordSettings();
           break;
-        case 2: 
-        case 3: 
-        case 7: 
-        case 14:
-        case 15:
+        case Constants.DocFilter_XML: 
+        case Constants.DocFilter_ASPX: 
+        case Constants.DocFilter_HTML: 
+        case Constants.DocFilter_XmlHtml:
+        case Constants.DocFilter_Resx:
           settings = XmlSettings();
           break;
         default:
@@ -222,18 +222,18 @@ namespace VelleLio.Common
         {
           switch (_filterId)
           {
-            case 1:
-            case 11:
+            case Constants.DocFilter_MSWord:
+            case Constants.DocFilter_MSWord2003:
               RestoreMSWordSettings(settingsElement);
               break;
-            case 2:
-            case 3:
-            case 7:
-            case 14:
-            case 15:
+            case Constants.DocFilter_XML:
+            case Constants.DocFilter_ASPX:
+            case Constants.DocFilter_HTML:
+            case Constants.DocFilter_XmlHtml:
+            case Constants.DocFilter_Resx:
               RestoreXmlSettings(settingsElement);
               break;
-            case 12:
+            case Constants.DocFilter_Txt:
             default:
               break;
           }
@@ -288,7 +288,7 @@ namespace VelleLio.Common
     /// </summary>
     void RestoreLegacyFilter(string xml)
     {
-      _filterId = -1;
+      _filterId = Constants.DocFilter_None;
 
       XDocument document = XDocument.Parse(xml);
 
@@ -302,45 +302,45 @@ namespace VelleLio.Common
         switch (processingElement.Name.LocalName)
         {
           case "msword":
-            _filterId = 1;
+            _filterId = Constants.DocFilter_MSWord;
             return;
           case "msexcel":
-            _filterId = 4;
+            _filterId = Constants.DocFilter_MSExcel;
             return;
           case "msppt":
-            _filterId = 8;
+            _filterId = Constants.DocFilter_MSPowerPoint;
             return;
           case "xmlfilter":
-            _filterId = 2;
+            _filterId = Constants.DocFilter_XML;
             return;
           case "visiofilter":
-            _filterId = 10;
+            _filterId = Constants.DocFilter_MSVisio;
             return;
           case "aspxfilter":
-            _filterId = 3;
+            _filterId = Constants.DocFilter_ASPX;
             return;
           case "htmlfilter":
-            _filterId = 7;
+            _filterId = Constants.DocFilter_HTML;
             return;
           case "idmlfilter":
-            _filterId = 6;
+            _filterId = Constants.DocFilter_IDML;
             return;
           case "odtfilter":
-            _filterId = 9;
+            _filterId = Constants.DocFilter_ODT;
             return;
           case "miffilter":
-            _filterId = 5;
+            _filterId = Constants.DocFilter_MIF;
             return;
           case "resxfilter":
-            _filterId = 15;
+            _filterId = Constants.DocFilter_Resx;
             return;
           case "textfilter":
-            _filterId = 12;
+            _filterId = Constants.DocFilter_Txt;
             return;
         }
 
         // The child element name was not recognized.
-        _filterId = -1;
+        _filterId = Constants.DocFilter_None;
       }
     }
     #endregion
@@ -350,24 +350,24 @@ namespace VelleLio.Common
     {
       var list = new List<ProjectFileFilter>()
       {
-        new ProjectFileFilter(3), // Asp.Net
-        new ProjectFileFilter(7), // HTML
-        new ProjectFileFilter(6), // InDesign
-        new ProjectFileFilter(5), // MIF
-        new ProjectFileFilter(4), // MS Excel
-        new ProjectFileFilter(8), // MS Power Point
-        new ProjectFileFilter(10), // MS Visio
-        new ProjectFileFilter(1), // MS Word Open XML
-        new ProjectFileFilter(11), // MS Word Legacy .doc
-        new ProjectFileFilter(9), // OpenOffice,
-        new ProjectFileFilter(2), // XML
-        new ProjectFileFilter(12), // Plain text
-        new ProjectFileFilter(13), // XLF
-        new ProjectFileFilter(14),
-        new ProjectFileFilter(15), // RESX
-        new ProjectFileFilter(18), // STRINGS
-        new ProjectFileFilter(17), // JSON
-        new ProjectFileFilter(16) // XLIFF
+        new ProjectFileFilter(Constants.DocFilter_ASPX), // Asp.Net
+        new ProjectFileFilter(Constants.DocFilter_HTML), // HTML
+        new ProjectFileFilter(Constants.DocFilter_IDML), // InDesign
+        new ProjectFileFilter(Constants.DocFilter_MIF), // MIF
+        new ProjectFileFilter(Constants.DocFilter_MSExcel), // MS Excel
+        new ProjectFileFilter(Constants.DocFilter_MSPowerPoint), // MS Power Point
+        new ProjectFileFilter(Constants.DocFilter_MSVisio), // MS Visio
+        new ProjectFileFilter(Constants.DocFilter_MSWord), // MS Word Open XML
+        new ProjectFileFilter(Constants.DocFilter_MSWord2003), // MS Word Legacy .doc
+        new ProjectFileFilter(Constants.DocFilter_ODT), // OpenOffice,
+        new ProjectFileFilter(Constants.DocFilter_XML), // XML
+        new ProjectFileFilter(Constants.DocFilter_Txt), // Plain text
+        new ProjectFileFilter(Constants.DocFilter_XliffHtml), // XLF
+        new ProjectFileFilter(Constants.DocFilter_XmlHtml),
+        new ProjectFileFilter(Constants.DocFilter_Resx), // RESX
+        new ProjectFileFilter(Constants.DocFilter_IosStrings), // STRINGS
+        new ProjectFileFilter(Constants.DocFilter_Json), // JSON
+        new ProjectFileFilter(Constants.DocFilter_Xliff) // XLIFF
       };
 
       return list.ToArray();
@@ -381,26 +381,26 @@ namespace VelleLio.Common
       var special = ext.ToLower();
       switch (special)
       {
-        case "doc": return 11;
-        case "docx": return 1;
-        case "xml": return 2;
-        case "xlsx": return 4;
-        case "pptx": return 8;
-        case "mif": return 5;
-        case "idml": return 6;
-        case "vdx": return 10;
-        case "aspx": return 3;
+        case "doc": return Constants.DocFilter_MSWord2003;
+        case "docx": return Constants.DocFilter_MSWord;
+        case "xml": return Constants.DocFilter_XML;
+        case "xlsx": return Constants.DocFilter_MSExcel;
+        case "pptx": return Constants.DocFilter_MSPowerPoint;
+        case "mif": return Constants.DocFilter_MIF;
+        case "idml": return Constants.DocFilter_IDML;
+        case "vdx": return Constants.DocFilter_MSVisio;
+        case "aspx": return Constants.DocFilter_ASPX;
         case "htm":
         case "xhtml":
-        case "html": return 7;
-        case "odt": return 9;
-        case "txt": return 12;
-        case "xliff": return 16;
-        case "xlf": return 13;
-        case "resx": return 15;
-        case "json": return 17;
-        case "strings": return 18;
-        default: return -1;
+        case "html": return Constants.DocFilter_HTML;
+        case "odt": return Constants.DocFilter_ODT;
+        case "txt": return Constants.DocFilter_Txt;
+        case "xliff": return Constants.DocFilter_Xliff;
+        case "xlf": return Constants.DocFilter_XliffHtml;
+        case "resx": return Constants.DocFilter_Resx;
+        case "json": return Constants.DocFilter_Json;
+        case "strings": return Constants.DocFilter_IosStrings;
+        default: return Constants.DocFilter_None;
       }
     }
 
