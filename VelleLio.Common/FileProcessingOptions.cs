@@ -363,7 +363,7 @@ namespace VelleLio.Common
         doc.XmlResolver = null;
         doc.LoadXml(xml);
 
-        XmlElement Element, Element1;
+        XmlElement Element, SegElement;
 
         // MS Word
         if (doc.SelectSingleNode("/processing/msword") != null)
@@ -390,12 +390,12 @@ namespace VelleLio.Common
 
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
             // A seg element without a type attribute leaves the current value; any type other than
             // "par" means sentence segmentation.
-            if (Element1.HasAttribute("type"))
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 WordSegParagraph = true;
               else
                 WordSegParagraph = false;
@@ -412,10 +412,10 @@ namespace VelleLio.Common
             ActiveFilter = MSExcelFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 ExcelSegParagraph = true;
               else
                 ExcelSegParagraph = false;
@@ -432,10 +432,10 @@ namespace VelleLio.Common
             ActiveFilter = MSPowerPointFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 PowerPointSegParagraph = true;
               else
                 PowerPointSegParagraph = false;
@@ -464,10 +464,10 @@ namespace VelleLio.Common
             XMLUseEncodingDeclaration = true;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 XmlSegParagraph = true;
               else
                 XmlSegParagraph = false;
@@ -484,10 +484,10 @@ namespace VelleLio.Common
             ActiveFilter = MSVisioFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 MSVisioSegParagraph = true;
               else
                 MSVisioSegParagraph = false;
@@ -522,10 +522,10 @@ namespace VelleLio.Common
 
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 XmlSegParagraph = true;
               else
                 XmlSegParagraph = false;
@@ -542,10 +542,10 @@ namespace VelleLio.Common
             ActiveFilter = IDMLFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 IDMLSegParagraph = true;
               else
                 IDMLSegParagraph = false;
@@ -562,10 +562,10 @@ namespace VelleLio.Common
             ActiveFilter = ODTFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 ODTSegParagraph = true;
               else
                 ODTSegParagraph = false;
@@ -582,10 +582,10 @@ namespace VelleLio.Common
             ActiveFilter = MifFilter;
           if (Element.SelectSingleNode("./seg") != null)
           {
-            Element1 = (XmlElement)Element.SelectSingleNode("./seg");
-            if (Element1.HasAttribute("type"))
+            SegElement = (XmlElement)Element.SelectSingleNode("./seg");
+            if (SegElement.HasAttribute("type"))
             {
-              if (Element1.Attributes["type"].Value == "par")
+              if (SegElement.Attributes["type"].Value == "par")
                 MifSegParagraph = true;
               else
                 MifSegParagraph = false;
