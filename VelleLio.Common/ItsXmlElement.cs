@@ -103,21 +103,21 @@ namespace VelleLio.Common
 
                     // SingleOrDefault throws if the name appears twice, which relies on the
                     // uniqueness that AddAttribute keeps.
-                    ItsXmlAttribute exElement = Attributes.SingleOrDefault(at => at.Attribute == paramAttribute.Attribute);
+                    ItsXmlAttribute existingAttribute = Attributes.SingleOrDefault(at => at.Attribute == paramAttribute.Attribute);
                     // The source's attribute object is added by reference and is then shared by
                     // both elements.
-                    if (exElement == null) Attributes.Add(paramAttribute);
+                    if (existingAttribute == null) Attributes.Add(paramAttribute);
                     else // merge values
                     {
-                        exElement.TranslateTag = paramAttribute.TranslateTag;
+                        existingAttribute.TranslateTag = paramAttribute.TranslateTag;
                         if (paramAttribute.Values != null)
                         {
                             foreach (string v in paramAttribute.Values.Keys)
                             {
-                                exElement.AddValue(v);
+                                existingAttribute.AddValue(v);
                                 // The incoming value for each key overwrites whatever the existing
                                 // attribute held.
-                                exElement.Values[v] = paramAttribute.Values[v];
+                                existingAttribute.Values[v] = paramAttribute.Values[v];
                             }
                         }
                     }

@@ -260,7 +260,7 @@ namespace VelleLio.Common
             foreach (var osi in Scope) output.Scope.Add(osi.Copy());
 
             output.Analysis = new List<OfferAnalysisItem>();
-            foreach (var osi in Analysis) output.Analysis.Add(osi.Copy());
+            foreach (var oai in Analysis) output.Analysis.Add(oai.Copy());
 
             output.Files = new List<string>();
             foreach (var f in Files) output.Files.Add(f);
