@@ -310,49 +310,42 @@ namespace VelleLio.Common
             }
 
             //Optionales Recieverfeld
-            long? helper;
-            if (!DBNull.Value.Equals(dr["IGRPRECEIVER"]))
-                helper = (long)dr["IGRPRECEIVER"];
-            else
-                helper = null;
             // A DBNull receiver becomes null here, and that null alone keeps State away from
             // Accepted.
-            AcceptorId = helper;
+            if (!DBNull.Value.Equals(dr["IGRPRECEIVER"]))
+                AcceptorId = (long)dr["IGRPRECEIVER"];
+            else
+                AcceptorId = null;
 
             // Concatenation turns DBNull into empty text, so a group without an acceptor gets the
             // name " ", a single space, not "". PayerName and IssuerName behave the same way.
             AcceptorName = dr["RECEIVERLNAME"] + " " + dr["RECEIVERFNAME"];
 
-            DateTime? temp;
             if (!DBNull.Value.Equals(dr["IGRPRECEIVED"]))
-                temp = (DateTime)dr["IGRPRECEIVED"];
+                Accepted = (DateTime)dr["IGRPRECEIVED"];
             else
-                temp = null;
-            Accepted = temp;
+                Accepted = null;
 
             //Optionales Payerfeld
             if (!DBNull.Value.Equals(dr["IGRPPAYER"]))
-                helper = (long?)dr["IGRPPAYER"];
+                PayerId = (long?)dr["IGRPPAYER"];
             else
-                helper = null;
-            PayerId = helper;
+                PayerId = null;
 
             PayerName = dr["PAYERLNAME"] + " " + dr["PAYERFNAME"];
             if (!DBNull.Value.Equals(dr["IGRPPAID"]))
-                temp = (DateTime)dr["IGRPPAID"];
+                Payed = (DateTime)dr["IGRPPAID"];
             else
-                temp = null;
-            Payed = temp;
+                Payed = null;
             Comment = dr["IGRPCOMMENT"].ToString();
 
             // Flag is only touched when the column exists. Otherwise it keeps its earlier value.
             if (dr.Table.Columns.Contains("IGRPFLAG"))
             {
                 if (!DBNull.Value.Equals(dr["IGRPFLAG"]))
-                    helper = (long)dr["IGRPFLAG"];
+                    Flag = (long)dr["IGRPFLAG"];
                 else
-                    helper = null;
-                Flag = helper;
+                    Flag = null;
             }
             // VALUE must be boxed as a Single; unboxing it straight to double would throw.
             // Widening keeps float precision, so 0.1f becomes 0.100000001490116.
