@@ -60,10 +60,10 @@ namespace VelleLio.Common
             // SkipWhile drops only the leading run of files whose path equals the normalized
             // subfolder; such files sharing that path later in the list are still read, then
             // skipped by the empty step check.
-            IEnumerator<ProjectFile> selectedFilesLiteration = selectedFiles.SkipWhile(f => f.Path == subfolder).GetEnumerator();
-            while (selectedFilesLiteration.MoveNext())
+            IEnumerator<ProjectFile> selectedFilesEnumerator = selectedFiles.SkipWhile(f => f.Path == subfolder).GetEnumerator();
+            while (selectedFilesEnumerator.MoveNext())
             {
-                ProjectFile selectedFile = selectedFilesLiteration.Current;
+                ProjectFile selectedFile = selectedFilesEnumerator.Current;
                 if (!selectedFile.Path.StartsWith(subfolder)) continue;
                 // The step is the path text after the prefix, e.g. path "a\b\c\" under "a\" gives
                 // "b\c\", cut to "b" on the next line.
