@@ -62,11 +62,11 @@ namespace VelleLio.Common {
     if (Words == 0)
      return 0;
     // Words of zero yields 0 here instead of dividing by zero.
-    var dbl = 100 * (1 - (double)TranslationWords / (double)Words);
-    var ret = (int)Math.Round(dbl);
+    var matchLevel = 100 * (1 - TranslationWords / Words);
+    var ret = (int)Math.Round(matchLevel);
     // Rounding can reach 100 before every word is matched, e.g. 200 words with 1 translation word
     // gives 99.5, which rounds to 100. Clamping to 99 keeps 100 for fully matched packages.
-    if (ret == 100 && (dbl) < 100)
+    if (ret == 100 && matchLevel < 100)
      ret = 99;
     return ret;
    }

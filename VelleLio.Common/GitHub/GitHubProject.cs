@@ -75,8 +75,7 @@ namespace VelleLio.Common.GitHub
         public override string ToString()
         {
             // For example "Site (GIT,TU)", or "Site (,TU)" for a project that is only in TU.
-            string synchroText = string.Format("{0} ({1},{2})", Name, AvailableInGIT ? "GIT" : "", AvailableInTU ? "TU" : "");
-            return synchroText;
+            return string.Format("{0} ({1},{2})", Name, AvailableInGIT ? "GIT" : "", AvailableInTU ? "TU" : "");
         }
     }
 }
